@@ -454,9 +454,7 @@ namespace ExcelCreator {
 			int		nRet;
 
 			nRet = this.m_XlsCrt.ReadBookEx(strFileName,ref pID);
-			// In ReadBookEx the return value is also used as the error code, unlike the other open
-			// methods.
-			SetError((xlErrorNo)nRet);
+			SetError(this.m_XlsCrt.ErrorNo);
 			return nRet;
 		}
 		/// <summary>
@@ -472,7 +470,7 @@ namespace ExcelCreator {
 
 			nRet =  this.m_XlsCrt.ReadBookEx(strFileName,ref uTemp);
 			pID = uTemp;
-			SetError((xlErrorNo)nRet);
+			SetError(this.m_XlsCrt.ErrorNo);
 			return nRet;
 		}
 		/// <summary>
@@ -2140,8 +2138,7 @@ namespace ExcelCreator {
 					case xlErrorNo.errAppError		:m_strErrorMessage = Resource.errAppError		;	break;	//アプリケーションエラー
 					case xlErrorNo.errSaveAbort		:m_strErrorMessage = Resource.errSaveAbort		;	break;	//保存処理の中断
 					case xlErrorNo.errNotVariable	:m_strErrorMessage = Resource.errNotVariable	;	break;	//変数が存在しない
-					// This code reuses the general errOther text.
-					case xlErrorNo.errFileType		:m_strErrorMessage = Resource.errOther			;	break;	//ファイル形式ではない
+					case xlErrorNo.errFileType		:m_strErrorMessage = Resource.errFileType		;	break;	//ファイル形式ではない
 					case xlErrorNo.errVersion		:m_strErrorMessage = Resource.errVersion		;	break;	//ファイル形式の古いバージョン
 					case xlErrorNo.errSaveStream	:m_strErrorMessage = Resource.errSaveStream		;	break;	//セーブデータが作れない
 					case xlErrorNo.errSaveDelete	:m_strErrorMessage = Resource.errSaveDelete		;	break;	//セーブしたファイルが削除出来ない
