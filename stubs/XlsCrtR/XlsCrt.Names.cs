@@ -274,16 +274,19 @@ namespace XlsCrtR {
 					throw Err(xlErrorNo.errNoData);
 				IDataValidation v = list[index];
 				IDataValidationConstraint c = v.ValidationConstraint;
+				DVConstraint hc = c as DVConstraint;
+				// .xls keeps a plain number as a value, not as a formula
+				Func<string, double, string> formula = (f, value) => string.IsNullOrEmpty(f) && hc != null && !double.IsNaN(value) ? value.ToString() : f;
 				DataValidation d = new DataValidation {
-					type = c.GetValidationType(), _operator = c.Operator, allowBlank = v.EmptyCellAllowed,
-					showInputMessage = v.ShowPromptBox, showErrorMessage = v.ShowErrorBox, min = c.Formula1, max = c.Formula2,
+					type = c.GetValidationType(), _operator = c.Operator, allowBlank = v.EmptyCellAllowed, showInputMessage = v.ShowPromptBox,
+					showErrorMessage = v.ShowErrorBox, min = formula(c.Formula1, hc != null ? hc.Value1 : 0), max = formula(c.Formula2, hc != null ? hc.Value2 : 0),
 					promptTitle = v.PromptBoxTitle, prompt = v.PromptBoxText, errorTitle = v.ErrorBoxTitle, error = v.ErrorBoxText,
 					sqref = v.Regions.CellRangeAddresses.Select(r => new Rectangle(r.FirstColumn, r.FirstRow, r.LastColumn, r.LastRow)).ToArray()
 				};
 				if(c.ExplicitListValues != null)
 					d.data = string.Join(",", c.ExplicitListValues);
 				else
-					d.data = d.type == ValidationType.LIST && c.Formula1 != null ? c.Formula1.Trim('"') : c.Formula1;
+					d.data = d.type == ValidationType.LIST && d.min != null ? d.min.Trim('"') : d.min;
 				return d;
 			}, new DataValidation());
 		}

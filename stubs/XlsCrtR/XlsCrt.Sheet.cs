@@ -337,7 +337,7 @@ namespace XlsCrtR {
 		{
 			Run(() => {
 				Tuple<ISheet, int> copied = m_Copied[bRow ? 1 : 0];
-				if(copied == null || dy < 0)
+				if(copied == null || copied.Item1.Workbook != B.Wb || dy < 0)
 					throw Err(xlErrorNo.errPaste);
 				CopyLine(copied.Item1, copied.Item2, B.S, dy, bRow, false);
 			}, xlErrorNo.errPaste);

@@ -182,10 +182,9 @@ namespace XlsCrtR {
 		{
 			try {
 				return WorkbookFactory.Create(new MemoryStream(bytes), m_strPassword, false);
-			}catch(NPOI.EncryptedDocumentException){
-				throw Err(xlErrorNo.errDontOpen);
-			}catch{
-				throw Err(bad);
+			}catch(Exception e){
+				// a wrong or missing password
+				throw Err(e is NPOI.EncryptedDocumentException || e.InnerException is NPOI.EncryptedDocumentException ? xlErrorNo.errDontOpen : bad);
 			}
 		}
 
