@@ -5,6 +5,7 @@ using ExcelCreator;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
 using NPOI.XSSF.UserModel;
+using Xunit;
 
 /// <summary>
 /// A creator, a folder of its own and the errors it raised, for each test.
@@ -64,6 +65,11 @@ public abstract class TestBase : IDisposable
 	protected static IWorkbook NewWorkbook(xlVersion version)
 	{
 		return version == xlVersion.ver2003 ? (IWorkbook)new HSSFWorkbook() : new XSSFWorkbook();
+	}
+
+	protected void AssertErrors(params xlErrorNo[] expected)
+	{
+		Assert.Equal(expected, errors.ToArray());
 	}
 
 	public void Dispose()
