@@ -30,8 +30,12 @@ class Program
 			for(int i = 0; i < xls.SheetCount; i++){
 				xls.SheetNo = i;
 				Console.WriteLine("[" + xls.SheetName + "]");
-				for(int y = 0; y < 2; y++)
-					Console.WriteLine(xls.Pos(0, y).Value + "\t" + xls.Pos(1, y).Value);
+				var size = xls.MaxData(new xlPoint(0, 0));
+				for(int y = 0; y < size.Height; y++){
+					for(int x = 0; x < size.Width; x++)
+						Console.Write((x > 0 ? "\t" : "") + xls.Pos(x, y).Value);
+					Console.WriteLine();
+				}
 			}
 			xls.CloseBook(false);
 		}

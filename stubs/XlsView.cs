@@ -109,6 +109,9 @@ namespace ExcelCreator {
 				doc.Info.Author = PDFAuthor ?? "";
 				doc.Info.Subject = PDFSubject ?? "";
 				doc.Info.Creator = PDFCreator ?? "";
+				// PdfSharpCore names itself the producer and keeps this one beside it
+				if(!string.IsNullOrEmpty(PDFProducer))
+					doc.Info.Elements.SetString("/Producer", PDFProducer);
 				if(PDFEncryptionType != xlPDFEncryptionType.None && (!string.IsNullOrEmpty(OwnerPassword) || !string.IsNullOrEmpty(UserPassword))){
 					PdfSecuritySettings sec = doc.SecuritySettings;
 					sec.DocumentSecurityLevel = PDFEncryptionType == xlPDFEncryptionType.RC4_40 ? PdfDocumentSecurityLevel.Encrypted40Bit : PdfDocumentSecurityLevel.Encrypted128Bit;

@@ -120,25 +120,18 @@ namespace XlsCrtR {
 			});
 		}
 
-		public void Header(string left,string center,string right)
+		private void HeaderFooter(bool bHeader,string left,string center,string right)
 		{
 			Run(() => {
-				IHeader h = B.S.Header;
+				IHeaderFooter h = bHeader ? (IHeaderFooter)B.S.Header : B.S.Footer;
 				h.Left = left;
 				h.Center = center;
 				h.Right = right;
 			});
 		}
 
-		public void Footer(string left,string center,string right)
-		{
-			Run(() => {
-				IFooter f = B.S.Footer;
-				f.Left = left;
-				f.Center = center;
-				f.Right = right;
-			});
-		}
+		public void Header(string left,string center,string right){HeaderFooter(true, left, center, right);}
+		public void Footer(string left,string center,string right){HeaderFooter(false, left, center, right);}
 
 		/// <summary>
 		/// 印刷方向・拡大縮小率・用紙（-2 はそのまま）

@@ -126,6 +126,7 @@ public class PdfTests : TestBase
 		xls.PDF.Author = "Author";
 		xls.PDF.Subject = "Subject";
 		xls.PDF.Creator = "Creator";
+		xls.PDF.Producer = "Producer";
 		xls.PDF.ApplyPrintArea = true;
 		xls.PDF.EncryptionType = xlPDFEncryptionType.RC4_128;
 		xls.PDF.UserPassword = "user";
@@ -137,6 +138,7 @@ public class PdfTests : TestBase
 		Assert.ThrowsAny<Exception>(() => Open(pdf));
 		PdfDocument doc = Open(pdf, "user");
 		Assert.Equal("Title|Author|Subject|Creator", string.Join("|", doc.Info.Title, doc.Info.Author, doc.Info.Subject, doc.Info.Creator));
+		Assert.Contains("Producer", doc.Info.Producer);
 		Assert.Equal(new[] { 5, 1 }, Texts(doc));
 		int permissions = int.Parse(Regex.Match(Encoding.ASCII.GetString(pdf.ToArray()), @"/P (-?\d+)").Groups[1].Value);
 		Assert.Equal(4, permissions & (4 | 8 | 16 | 32));
@@ -163,20 +165,24 @@ public class PdfTests : TestBase
 	}
 
 	[Fact]
-	public void ProgressDialog_IsShownDuringTheRunAndClosedAfter()
+	public void ProgressDialog_IsShownDuringTheRun_AndItsCancelStopsIt()
 	{
 		int shown = 0;
 		xls.PDF.ProgressDialog = true;
 		xls.Progress += (s, e) => shown = -1;
 		Timer timer = new Timer { Interval = 1, Enabled = true };
-		timer.Tick += (s, e) => shown = Math.Max(shown, Application.OpenForms.Count);
+		timer.Tick += (s, e) => {
+			shown = Math.Max(shown, Application.OpenForms.Count);
+			foreach(Button button in Application.OpenForms.Cast<Form>().SelectMany(f => f.Controls.OfType<Button>()))
+				button.PerformClick();
+		};
 		MemoryStream pdf = new MemoryStream();
 		xls.CreateBook(50, xlVersion.ver2007);
 		xls.CloseBook(true, pdf, false);
 		timer.Dispose();
 
-		Assert.True(pdf.Length > 0);
 		Assert.Equal(1, shown);
+		Assert.Equal(0, pdf.Length);
 		Assert.Empty(Application.OpenForms);
 	}
 }
