@@ -167,9 +167,9 @@ namespace ExcelCreator {
 					double x = s.GetMargin(MarginType.LeftMargin) * 72;
 					for(int c = area.X; c <= area.Width && x < page.Width.Point; c++){
 						double cw = s.GetColumnWidthInPixels(c) * 0.75;
-						ICell cell = row != null ? row.GetCell(c) : null;
-						if(cell != null && text(cell) != "")
-							g.DrawString(text(cell), font, XBrushes.Black, new XRect(x, y, cw, rh), XStringFormats.CenterLeft);
+						string str = row != null && row.GetCell(c) != null ? text(row.GetCell(c)) : "";
+						if(str != "")
+							g.DrawString(str, font, XBrushes.Black, new XRect(x, y, cw, rh), XStringFormats.CenterLeft);
 						x += cw;
 					}
 					y += rh;

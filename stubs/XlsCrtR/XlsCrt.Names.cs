@@ -241,8 +241,9 @@ namespace XlsCrtR {
 			List<string> list = new List<string>();
 			XSSFWorkbook xw = B.Wb as XSSFWorkbook;
 			if(xw != null){
-				for(int i = 0; i < xw.GetSharedStringSource().UniqueCount; i++)
-					list.Add(new XSSFRichTextString(xw.GetSharedStringSource().GetEntryAt(i)).String);
+				NPOI.XSSF.Model.SharedStringsTable sst = xw.GetSharedStringSource();
+				for(int i = 0; i < sst.UniqueCount; i++)
+					list.Add(new XSSFRichTextString(sst.GetEntryAt(i)).String);
 				return list;
 			}
 			try {

@@ -297,9 +297,11 @@ namespace XlsCrtR {
 			Run(() => {
 				if(sy < 0 || count < 1)
 					throw Err(xlErrorNo.errClear);
-				for(int r = bRow ? sy : B.S.FirstRowNum; r <= (bRow ? sy + count - 1 : B.S.LastRowNum); r++)
-					for(int c = bRow ? 0 : sy; c <= (bRow ? LastIndex(B.S, false) : sy + count - 1); c++){
-						ICell cell = GetCell(B.S, r, c, false);
+				ISheet s = B.S;
+				int lastRow = bRow ? sy + count - 1 : s.LastRowNum, lastColumn = bRow ? LastIndex(s, false) : sy + count - 1;
+				for(int r = bRow ? sy : s.FirstRowNum; r <= lastRow; r++)
+					for(int c = bRow ? 0 : sy; c <= lastColumn; c++){
+						ICell cell = GetCell(s, r, c, false);
 						if(cell != null)
 							cell.SetCellType(CellType.Blank);
 					}

@@ -440,14 +440,15 @@ namespace XlsCrtR {
 		/// </summary>
 		public object Value
 		{
-			get{return Run(() => Read(GetCell(B.S, Range.Y, Range.X, false)), null);}
+			get{return Run(() => { Rectangle r = Range; return Read(GetCell(B.S, r.Y, r.X, false)); }, null);}
 			set
 			{
 				Run(() => {
 					Rectangle r = Range;
+					Book b = B;
 					for(int y = r.Y; y <= r.Height; y++)
 						for(int x = r.X; x <= r.Width; x++)
-							Write(B, GetCell(B.S, y, x, true), value);
+							Write(b, GetCell(b.S, y, x, true), value);
 				});
 			}
 		}
