@@ -228,6 +228,11 @@ namespace XlsCrtR {
 			return NewBook(wb, file, file == null ? 3 : 1);
 		}
 
+		private Book Read(string file)
+		{
+			return NewBook(Load(ReadFile(file), xlErrorNo.errComboFile), file, 2);
+		}
+
 		private Book Overlay(string file,Func<byte[]> template,xlErrorNo bad)
 		{
 			if(file != null)
@@ -237,7 +242,7 @@ namespace XlsCrtR {
 
 		public int CreateBook(string file,int sheetmax,xlVersion version){return Open(0, () => Create(file, sheetmax, version));}
 		public int CreateBook(int sheetmax,xlVersion version){return Open(0, () => Create(null, sheetmax, version));}
-		public int ReadBook(string file){return Open(0, () => NewBook(Load(ReadFile(file), xlErrorNo.errComboFile), file, 2));}
+		public int ReadBook(string file){return Open(0, () => Read(file));}
 		public int OpenBook(string file,string overlay){return Open(0, () => Overlay(file, () => ReadFile(overlay), xlErrorNo.errComboFile));}
 		public int OpenBook(string overlay){return OpenBook(null, overlay);}
 		public int OpenBookEmbed(string file,byte[] bytes){return Open(0, () => Overlay(file, () => bytes, xlErrorNo.errEmbedFile));}
@@ -247,7 +252,7 @@ namespace XlsCrtR {
 
 		public int CreateBookEx(string file,int sheetmax,xlVersion version,ref uint pID){return OpenEx(ref pID, () => Create(file, sheetmax, version));}
 		public int CreateBookEx(int sheetmax,xlVersion version,ref uint pID){return OpenEx(ref pID, () => Create(null, sheetmax, version));}
-		public int ReadBookEx(string file,ref uint pID){return OpenEx(ref pID, () => NewBook(Load(ReadFile(file), xlErrorNo.errComboFile), file, 2));}
+		public int ReadBookEx(string file,ref uint pID){return OpenEx(ref pID, () => Read(file));}
 		public int OpenBookEx(string file,string overlay,ref uint pID){return OpenEx(ref pID, () => Overlay(file, () => ReadFile(overlay), xlErrorNo.errComboFile));}
 		public int OpenBookEx(string overlay,ref uint pID){return OpenBookEx(null, overlay, ref pID);}
 		public int OpenBookEmbedEx(string file,byte[] bytes,ref uint pID){return OpenEx(ref pID, () => Overlay(file, () => bytes, xlErrorNo.errEmbedFile));}
