@@ -751,11 +751,10 @@ namespace ExcelCreator {
 
 			if (m_hBook < 0)
 				return;
-			m_hBook = -1;
 
 			// FileMode.Create replaces an existing PDF. A malformed path raises ArgumentException
 			// and is reported as an invalid name; any other failure is reported as errSaveAbort.
-			// Both return before the book is closed.
+			// Both return before the book is closed, and the book stays open for another close.
 			try {
 				if(mode == true)
 					fs = new System.IO.FileStream(strPDFName,System.IO.FileMode.Create);
@@ -766,9 +765,17 @@ namespace ExcelCreator {
 				SetError(xlErrorNo.errSaveAbort);
 				return;
 			}
+			m_hBook = -1;
 
 			// When mode is false, fs stays null and only the workbook is closed.
-			_CloseBook(mode,bDelete,0,false,fs);
+			try {
+				_CloseBook(mode,bDelete,0,false,fs);
+			}catch{
+				// The PDF file is closed before the failure goes on to the caller.
+				if(fs != null)
+					fs.Close();
+				throw;
+			}
 
 			// A failure when flushing the PDF file overrides the close result with errSaveAbort.
 			try {
@@ -778,9 +785,6 @@ namespace ExcelCreator {
 				SetError(xlErrorNo.errSaveAbort);
 				return;
 			}
-			// This reports the native close status last, replacing any errSaveAbort that
-			// _CloseBook set itself.
-			SetError(this.m_XlsCrt.ErrorNo);
 		}
 
 		/// <summary>
@@ -791,7 +795,6 @@ namespace ExcelCreator {
 		/// <param name="bDelete">True:作ったファイルを削除する false:削除しない（mold = True はない）</param>
 		public void CloseBook(bool mode,Stream strm,bool bDelete){
 			_CloseBook(mode,bDelete,0,false,strm);
-			SetError(this.m_XlsCrt.ErrorNo);
 		}
 		/// <summary>
 		/// エクセルファイルを閉じる（PDF）
@@ -821,7 +824,13 @@ namespace ExcelCreator {
 				return;
 			}
 
-			_CloseBook(mode,bDelete,uiID,true,fs);
+			try {
+				_CloseBook(mode,bDelete,uiID,true,fs);
+			}catch{
+				if(fs != null)
+					fs.Close();
+				throw;
+			}
 
 			try {
 				if(fs != null)
@@ -830,8 +839,6 @@ namespace ExcelCreator {
 				SetError(xlErrorNo.errSaveAbort);
 				return;
 			}
-
-			SetError(this.m_XlsCrt.ErrorNo);
 		}
 		/// <summary>
 		/// エクセルファイルを閉じる（PDF）
@@ -861,7 +868,13 @@ namespace ExcelCreator {
 				return;
 			}
 
-			_CloseBook(mode,bDelete,uTemp,true,fs);
+			try {
+				_CloseBook(mode,bDelete,uTemp,true,fs);
+			}catch{
+				if(fs != null)
+					fs.Close();
+				throw;
+			}
 
 			try {
 				if(fs != null)
@@ -870,8 +883,6 @@ namespace ExcelCreator {
 				SetError(xlErrorNo.errSaveAbort);
 				return;
 			}
-
-			SetError(this.m_XlsCrt.ErrorNo);
 		}
 		/// <summary>
 		/// エクセルファイルを閉じる（PDF）
@@ -888,7 +899,6 @@ namespace ExcelCreator {
 				return;
 
 			_CloseBook(mode,bDelete,uiID,true,strm);
-			SetError(this.m_XlsCrt.ErrorNo);
 		}
 		/// <summary>
 		/// エクセルファイルを閉じる（PDF）
@@ -907,8 +917,6 @@ namespace ExcelCreator {
 				return;
 
 			_CloseBook(mode,bDelete,uTemp,true,strm);
-			
-			SetError(this.m_XlsCrt.ErrorNo);
 		}
 		/// <summary>
 		/// エクセルファイルを閉じる（ストリーム・PDF）
@@ -922,7 +930,6 @@ namespace ExcelCreator {
 
 			if (m_hBook < 0)
 				return;
-			m_hBook = -1;
 
 			try {
 				// This overload always creates the PDF file, even when mode is false.
@@ -934,8 +941,14 @@ namespace ExcelCreator {
 				SetError(xlErrorNo.errSaveAbort);
 				return;
 			}
+			m_hBook = -1;
 
-			_CloseBook(mode,0,false,ExcelStream,fs);
+			try {
+				_CloseBook(mode,0,false,ExcelStream,fs);
+			}catch{
+				fs.Close();
+				throw;
+			}
 
 			try {
 				fs.Close();
@@ -943,7 +956,6 @@ namespace ExcelCreator {
 				SetError(xlErrorNo.errSaveAbort);
 				return;
 			}
-			SetError(this.m_XlsCrt.ErrorNo);
 		}
 		/// <summary>
 		/// エクセルファイルを閉じる（ストリーム・PDF）
@@ -953,7 +965,6 @@ namespace ExcelCreator {
 		/// <param name="PDFStream">PDFファイルのストリーム</param>
 		public void CloseBook(bool mode,Stream ExcelStream,Stream PDFStream){
 			_CloseBook(mode,0,false,ExcelStream,PDFStream);
-			SetError(this.m_XlsCrt.ErrorNo);
 		}
 		/// <summary>
 		/// エクセルファイルを閉じる（ストリーム・PDF）
@@ -985,7 +996,12 @@ namespace ExcelCreator {
 				return;
 			}
 
-			_CloseBook(mode,uiID,true,ExcelStream,fs);
+			try {
+				_CloseBook(mode,uiID,true,ExcelStream,fs);
+			}catch{
+				fs.Close();
+				throw;
+			}
 
 			try {
 				fs.Close();
@@ -993,7 +1009,6 @@ namespace ExcelCreator {
 				SetError(xlErrorNo.errSaveAbort);
 				return;
 			}
-			SetError(this.m_XlsCrt.ErrorNo);
 		}
 		/// <summary>
 		/// エクセルファイルを閉じる（ストリーム・PDF）
@@ -1014,7 +1029,6 @@ namespace ExcelCreator {
 				return;
 
 			_CloseBook(mode,uiID,true,ExcelStream,PDFStream);
-			SetError(this.m_XlsCrt.ErrorNo);
 		}
 
 		/// <summary>
@@ -2104,9 +2118,10 @@ namespace ExcelCreator {
 		public	string		ErrorMessage
 		{
 			get{
-				// The text is chosen from the current error number on each read. An unlisted
-				// number, including errNoError, leaves the last text stored.
+				// The text is chosen from the current error number on each read. errNoError has
+				// no text.
 				switch(m_nErrorNo){
+					case xlErrorNo.errNoError		:m_strErrorMessage = ""							;	break;
 					case xlErrorNo.errDontOpen		:m_strErrorMessage = Resource.errDontOpen		;	break;	//ファイルが指定は STORAGE 使用時ファイルにデータが入っていない
 					case xlErrorNo.errFileHandle	:m_strErrorMessage = Resource.errFileHandle		;	break;	//ファイルハンドル指定ミス
 					case xlErrorNo.errNotOpen		:m_strErrorMessage = Resource.errNotOpen		;	break;	//ファイルがオープンしていない
@@ -2253,6 +2268,8 @@ namespace ExcelCreator {
 			// Ex-opened books are closed by their ID; the single-book API closes the current book.
 			if(bID)	this.m_XlsCrt.CloseBookEx(mode,uiID);
 			else	this.m_XlsCrt.CloseBook(mode);
+			// The native close status is reported first, so a failure below replaces it.
+			SetError(this.m_XlsCrt.ErrorNo);
 
 			if(mode)
 			{	//PDFが指定
@@ -2307,6 +2324,7 @@ namespace ExcelCreator {
 			// from the temporary file name captured above.
 			if(bID)	this.m_XlsCrt.CloseBookEx(mode,uiID,ExcelStream);
 			else	this.m_XlsCrt.CloseBook(mode,ExcelStream);
+			SetError(this.m_XlsCrt.ErrorNo);
 
 			if(PDFStream == null)
 			{

@@ -106,11 +106,13 @@ public class PdfTests : TestBase
 	}
 
 	[Fact]
-	public void CloseBook_ToABadPdfPath_SetsItsError()
+	public void CloseBook_ToABadPdfPath_SetsItsError_AndLeavesTheBookOpen()
 	{
 		uint id = 0;
-		xls.CreateBook(1, xlVersion.ver2007);
+		xls.CreateBook(Temp("kept.xlsx"), 1, xlVersion.ver2007);
 		xls.CloseBook(true, "", false);
+		xls.CloseBook(true);
+		Assert.True(File.Exists(Temp("kept.xlsx")));
 		xls.CreateBookEx(1, xlVersion.ver2007, ref id);
 		xls.CloseBookEx(true, id, Temp("missing/out.pdf"), false);
 		AssertErrors(xlErrorNo.errInvalidFileName, xlErrorNo.errSaveAbort);
