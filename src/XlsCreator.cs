@@ -85,9 +85,9 @@ namespace ExcelCreator {
 		/// </summary>
 		public	event			XlsCreatorEventHandler			Error
 		{
-			// Handlers are kept in the private delegate XCE through Combine and Remove.
-			add{this.XCE = (XlsCreatorEventHandler) System.Delegate.Combine(this.XCE,value);}
-			remove{this.XCE = (XlsCreatorEventHandler) System.Delegate.Remove(this.XCE,value);}
+			// Handlers are kept in the private delegate m_ErrorHandler through Combine and Remove.
+			add{this.m_ErrorHandler = (XlsCreatorEventHandler) System.Delegate.Combine(this.m_ErrorHandler,value);}
+			remove{this.m_ErrorHandler = (XlsCreatorEventHandler) System.Delegate.Remove(this.m_ErrorHandler,value);}
 		}
 
 		/// <summary>
@@ -95,8 +95,8 @@ namespace ExcelCreator {
 		/// </summary>
 		public	event			XlsCreatorProgressHandler		Progress
 		{
-			add{this.XCP = (XlsCreatorProgressHandler) System.Delegate.Combine(this.XCP,value);}
-			remove{this.XCP = (XlsCreatorProgressHandler) System.Delegate.Remove(this.XCP,value);}
+			add{this.m_ProgressHandler = (XlsCreatorProgressHandler) System.Delegate.Combine(this.m_ProgressHandler,value);}
+			remove{this.m_ProgressHandler = (XlsCreatorProgressHandler) System.Delegate.Remove(this.m_ProgressHandler,value);}
 		}
 
 		/// <summary>
@@ -105,8 +105,8 @@ namespace ExcelCreator {
 		protected virtual void OnError(XlsCreatorEventArgs e)
 		{
 			// With no subscribers, the error is only recorded in ErrorNo.
-			if(XCE != null)
-				XCE(this,e);
+			if(m_ErrorHandler != null)
+				m_ErrorHandler(this,e);
 		}
 
 		/// <summary>
@@ -114,18 +114,18 @@ namespace ExcelCreator {
 		/// </summary>
 		protected virtual void OnProgress(XlsCreatorProgressArgs e)
 		{
-			if(XCP != null)
-				XCP(this,e);
+			if(m_ProgressHandler != null)
+				m_ProgressHandler(this,e);
 		}
 
 		/// <summary>
 		/// エラーカスタムイベント用デリゲート(非公開)
 		/// </summary>
-		private XlsCreatorEventHandler		XCE;
+		private XlsCreatorEventHandler		m_ErrorHandler;
 		/// <summary>
 		/// プログレスカスタムイベント用デリゲート(非公開)
 		/// </summary>
-		private XlsCreatorProgressHandler	XCP;
+		private XlsCreatorProgressHandler	m_ProgressHandler;
 
 		/// <summary> 
 		/// 使用されているリソースに後処理を実行します。
