@@ -1044,8 +1044,7 @@ namespace ExcelCreator {
 		/// <param name="uiID">Excelletクリエータハンドル</param>
 		public void SelectBook(ulong uiID){
 			// The ulong overload truncates to uint the same way.
-			uint uTemp = (uint)uiID;
-			this.m_XlsCrt.SelectBook(uTemp);
+			this.m_XlsCrt.SelectBook((uint)uiID);
 		}
 
 		/// <summary>
@@ -1077,7 +1076,6 @@ namespace ExcelCreator {
 		{
 			m_XlsCrt.CopySheet(sheetno,insertpos,sheetname);
 			SetError(this.m_XlsCrt.ErrorNo);
-			return;
 		}
 
 		/// <summary>
@@ -1104,11 +1102,7 @@ namespace ExcelCreator {
 		{
 			// CRLF pairs become LF so each line break counts once. A lone CR is passed through
 			// unchanged.
-			string strNew1 = left.Replace("\r\n", "\n");
-			string strNew2 = center.Replace("\r\n", "\n");
-			string strNew3 = right.Replace("\r\n", "\n");
-
-			this.m_XlsCrt.Header(strNew1,strNew2,strNew3);
+			this.m_XlsCrt.Header(left.Replace("\r\n", "\n"),center.Replace("\r\n", "\n"),right.Replace("\r\n", "\n"));
 			SetError(this.m_XlsCrt.ErrorNo);
 		}
 		/// <summary>
@@ -1118,12 +1112,7 @@ namespace ExcelCreator {
 		/// <param name="center">中央揃え</param>
 		/// <param name="right">右揃え</param>
 		public void Footer(string left,string center,string right){
-			
-			string strNew1 = left.Replace("\r\n", "\n");
-			string strNew2 = center.Replace("\r\n", "\n");
-			string strNew3 = right.Replace("\r\n", "\n");
-
-			this.m_XlsCrt.Footer(strNew1,strNew2,strNew3);
+			this.m_XlsCrt.Footer(left.Replace("\r\n", "\n"),center.Replace("\r\n", "\n"),right.Replace("\r\n", "\n"));
 			SetError(this.m_XlsCrt.ErrorNo);
 		}
 
@@ -1403,8 +1392,7 @@ namespace ExcelCreator {
 			}
 			get
 			{
-				string strResult = this.m_XlsCrt.SheetName;
-				return (string)strResult.Clone();
+				return (string)this.m_XlsCrt.SheetName.Clone();
 			}
 		}
 
@@ -1540,7 +1528,7 @@ namespace ExcelCreator {
 			get
 			{
 				// The native list can hold null or empty slots, which are filtered out here.
-				System.Array strResult = (System.Array)m_XlsCrt.RangeNames();
+				System.Array strResult = m_XlsCrt.RangeNames();
 				string[] strRtn = null;
 
 				if (strResult != null)
@@ -1593,8 +1581,7 @@ namespace ExcelCreator {
 		/// <param name="sheetno">シート番号</param>
 		public	string SheetName2(int sheetno)
 		{
-			string strResult = this.m_XlsCrt.SheetName2(sheetno);
-			return (string)strResult.Clone();
+			return (string)this.m_XlsCrt.SheetName2(sheetno).Clone();
 		}
 
 		/// <summary>
@@ -2002,8 +1989,7 @@ namespace ExcelCreator {
 		/// <returns>共有文字列</returns>
 		public string SharedStringData(int index)
 		{
-			string strResult = m_XlsCrt.SharedStringData(index);
-			return (string)strResult.Clone();
+			return (string)m_XlsCrt.SharedStringData(index).Clone();
 		}
 
 		/// <summary>
@@ -2039,7 +2025,7 @@ namespace ExcelCreator {
 				dataValidation.errorTitle = temp.errorTitle;
 				dataValidation.error = temp.error;
 				dataValidation.cellPositions = new CellPositionCollection();
-				for(int i = 0; i < (temp.sqref).Length; i++)
+				for(int i = 0; i < temp.sqref.Length; i++)
 				{
 					dataValidation.cellPositions.Add(new CellPosition(temp.sqref[i].X, temp.sqref[i].Y, temp.sqref[i].Width, temp.sqref[i].Height));
 				}
